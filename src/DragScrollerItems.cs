@@ -4,9 +4,10 @@ public class DragScrollerItems : MonoBehaviour
 {
     
     /// <summary>
-    /// Static and shared by every instance, so only one scroller item can be held at a time.
+    /// This item's own, so only the item grabbed follows the finger. A touch grabs only the one
+    /// collider under it, so only one scroller item is held at a time.
     /// </summary>
-    public static bool detected = false;
+    public bool detected = false;
     private Vector2 offset;
 
     // Use this for initialization
