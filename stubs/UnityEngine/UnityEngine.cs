@@ -103,8 +103,7 @@ namespace UnityEngine
     /// <summary>Sees a screen of 800 x 480 pixels, 50 pixels a world unit, centred on the camera.</summary>
     public class Camera : Component
     {
-        public static Camera main =>
-            Engine.objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => Engine.Active<Camera>().FirstOrDefault();
         public Vector3 ScreenToWorldPoint(Vector3 p) =>
             new Vector3(transform.position.x + (p.x - 400) / 50, transform.position.y + (p.y - 240) / 50, transform.position.z);
     }
@@ -112,8 +111,8 @@ namespace UnityEngine
     public static class Physics2D
     {
         public static Collider2D OverlapPoint(Vector2 p) =>
-            Engine.objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Collider2D>()).FirstOrDefault(c =>
-                c != null && Math.Abs(p.x - c.transform.position.x) <= c.size.x / 2 &&
+            Engine.Active<Collider2D>().FirstOrDefault(c =>
+                Math.Abs(p.x - c.transform.position.x) <= c.size.x / 2 &&
                 Math.Abs(p.y - c.transform.position.y) <= c.size.y / 2);
     }
 
@@ -154,6 +153,9 @@ namespace UnityEngine
     {
         public static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Routine> routines = new List<Routine>();
+
+        internal static IEnumerable<T> Active<T>() where T : Component =>
+            objects.Where(o => o.activeSelf).Select(o => o.GetComponent<T>()).Where(c => c != null);
 
         internal class Routine
         {
