@@ -28,8 +28,6 @@ public class Congrates : MonoBehaviour {
                     if (btnType == 1)
                     {
 
-                        if (AppController.isMusic)
-                            AppController.ClickSound();
                         // These counters are static, so they survive the scene load and must be
                         // cleared before it.
                         AppController.ItemsDone = 0;
