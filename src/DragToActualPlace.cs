@@ -23,7 +23,7 @@ public class DragToActualPlace : MonoBehaviour
     {
         // ObjectToCollide must be assigned before Awake. Its sprite renderer is cached for the
         // match.
-        ObjectsSpriteRenderer = (SpriteRenderer)ObjectToCollide.GetComponent(typeof(SpriteRenderer));
+        ObjectsSpriteRenderer = ObjectToCollide.GetComponent<SpriteRenderer>();
     }
 	
 

@@ -27,7 +27,7 @@ public class GameStatus : MonoBehaviour
         // The count stays at the total, so this block runs on every later frame too.
         if (lvlNumber == 1 && AppController.ItemsDone == 28)
         {
-            text = (GUIText)this.Score.GetComponent(typeof(GUIText));
+            text = this.Score.GetComponent<GUIText>();
             text.fontSize = 50;
             // ScrollObjects needs at least 3 entries.
             for (int i = 0; i < 3; i++)
@@ -55,7 +55,7 @@ public class GameStatus : MonoBehaviour
         }
         else if (lvlNumber == 2 && AppController.ItemsDone == 23)
         {
-            text = (GUIText)this.Score.GetComponent(typeof(GUIText));
+            text = this.Score.GetComponent<GUIText>();
             text.fontSize = 50;
             for (int i = 0; i < 3; i++)
                 ScrollObjects[i].SetActive(false);
@@ -79,7 +79,7 @@ public class GameStatus : MonoBehaviour
         }
         else if (lvlNumber == 3 && AppController.ItemsDone == 27)
         {
-            text = (GUIText)this.Score.GetComponent(typeof(GUIText));
+            text = this.Score.GetComponent<GUIText>();
             text.fontSize = 50;
             for (int i = 0; i < 3; i++)
                 ScrollObjects[i].SetActive(false);
@@ -103,7 +103,7 @@ public class GameStatus : MonoBehaviour
         }
         else if (lvlNumber == 4 && AppController.ItemsDone == 29)
         {
-            text = (GUIText)this.Score.GetComponent(typeof(GUIText));
+            text = this.Score.GetComponent<GUIText>();
             text.fontSize = 50;
             for (int i = 0; i < 3; i++)
                 ScrollObjects[i].SetActive(false);

@@ -50,7 +50,6 @@ namespace UnityEngine
             return c;
         }
         public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
-        public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public void SetActive(bool value) => activeSelf = value;
         internal IEnumerable<MonoBehaviour> Behaviours => components.OfType<MonoBehaviour>();
     }
@@ -60,7 +59,6 @@ namespace UnityEngine
         public GameObject gameObject;
         public Transform transform => gameObject.transform;
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
     }
 
     public class MonoBehaviour : Component
