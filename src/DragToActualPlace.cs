@@ -66,9 +66,8 @@ public class DragToActualPlace : MonoBehaviour
                     // Once inactive, Update stops here, so the outline is never hidden again and
                     // stays shown.
                     this.gameObject.SetActive(false);
-                    int a = 255;
                     Color temp = ObjectsSpriteRenderer.color;
-                    temp.a = a;
+                    temp.a = 255;
                     ObjectsSpriteRenderer.color = temp;
                 }
             }

@@ -13,7 +13,6 @@ public class GameStatus : MonoBehaviour
     public GameObject timer;
     public GameObject Score;
     public GameObject[] ScrollObjects;
-    private GUIText text;
 
     
     public void Awake()
@@ -27,8 +26,7 @@ public class GameStatus : MonoBehaviour
         // The count stays at the total, so this block runs on every later frame too.
         if (lvlNumber == 1 && AppController.ItemsDone == 28)
         {
-            text = this.Score.GetComponent<GUIText>();
-            text.fontSize = 50;
+            this.Score.GetComponent<GUIText>().fontSize = 50;
             // ScrollObjects needs at least 3 entries.
             for (int i = 0; i < 3; i++)
                 ScrollObjects[i].SetActive(false);
@@ -55,8 +53,7 @@ public class GameStatus : MonoBehaviour
         }
         else if (lvlNumber == 2 && AppController.ItemsDone == 23)
         {
-            text = this.Score.GetComponent<GUIText>();
-            text.fontSize = 50;
+            this.Score.GetComponent<GUIText>().fontSize = 50;
             for (int i = 0; i < 3; i++)
                 ScrollObjects[i].SetActive(false);
 
@@ -79,8 +76,7 @@ public class GameStatus : MonoBehaviour
         }
         else if (lvlNumber == 3 && AppController.ItemsDone == 27)
         {
-            text = this.Score.GetComponent<GUIText>();
-            text.fontSize = 50;
+            this.Score.GetComponent<GUIText>().fontSize = 50;
             for (int i = 0; i < 3; i++)
                 ScrollObjects[i].SetActive(false);
 
@@ -103,8 +99,7 @@ public class GameStatus : MonoBehaviour
         }
         else if (lvlNumber == 4 && AppController.ItemsDone == 29)
         {
-            text = this.Score.GetComponent<GUIText>();
-            text.fontSize = 50;
+            this.Score.GetComponent<GUIText>().fontSize = 50;
             for (int i = 0; i < 3; i++)
                 ScrollObjects[i].SetActive(false);
 
